@@ -146,9 +146,9 @@ public class HudCameraScript : MonoBehaviour {
 	/// </summary>
 	public void gameCalculation(){
 		if (!isPause) {
-			// Plays the alarm clip every frame while 10 or more seconds remain, and stops only
+			// Plays the alarm clip every frame while 10 or fewer seconds remain, and stops only
 			// when fuel runs out.
-			if(mytime >= 10)
+			if(mytime <= 10)
 			{
 				fuel.GetComponent<AudioSource>().audio.Play();
 			}
