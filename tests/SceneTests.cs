@@ -115,6 +115,7 @@ public class SceneTests : Fresh
 		Assert.Equal(carousel.width, carousel.btn[0].transform.localScale.x, 2);
 		Assert.Equal(carousel.Height, carousel.btn[0].transform.localScale.y, 2);
 		Assert.Equal(carousel.width - 0.5f, carousel.btn[1].transform.localScale.x, 2);
+		Assert.Equal(carousel.Height - 0.5f, carousel.btn[1].transform.localScale.y, 2);
 		Assert.Equal(carousel.width * 0.7f - 0.3f, carousel.btn[2].transform.localScale.x, 4);
 	}
 }
