@@ -160,7 +160,6 @@ namespace UnityEngine
 		public Animation animation => GetComponent<Animation>();
 		public Collider collider => GetComponent<Collider>();
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component
