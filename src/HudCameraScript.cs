@@ -124,7 +124,7 @@ public class HudCameraScript : MonoBehaviour {
 		setLevelValues ();
 		totalTime = mytime;
 		timeBarValue = 1;
-		smoothFollowScript = OutSideCamera.GetComponent ("SmoothFollowCSharp2") as SmoothFollowCSharp2;
+		smoothFollowScript = OutSideCamera.GetComponent<SmoothFollowCSharp2> ();
 		// Starting at 1 makes the first switch apply the case 1 view and leave the next press on
 		// case 2.
 		cameraPosition = 1;

@@ -139,7 +139,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component => (T)components.Find(c => c is T);
-		public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
 		public static GameObject FindWithTag(string tag) => loaded.Find(g => g.activeSelf && g.tag == tag);
 
 		public void SendMessage(string methodName, object value = null)
