@@ -37,10 +37,10 @@ public class LevelSelection : MonoBehaviour {
 
 	void setLevels()
 	{
-		int myLeveInt = PlayerPrefs.GetInt ("NextLevel");
+		int nextLevel = PlayerPrefs.GetInt ("NextLevel");
 		// Unlocks buttons 0 through NextLevel inclusive, so levelButton needs at least NextLevel +
 		// 1 entries.
-		for (int i = 0; i <= myLeveInt; i++)
+		for (int i = 0; i <= nextLevel; i++)
 		{
 			levelButton[i].enabled = true;
 			levelButton[i].transform.GetChild(0).gameObject.SetActive(false);

@@ -21,8 +21,7 @@ public class ScrollRectSnap : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int btnLength = btn.Length;
-		distance = new float[btnLength];
+		distance = new float[btn.Length];
 		// Needs at least two buttons; the spacing is read from the first pair.
 		buttonDistance = (int)Mathf.Abs (btn [1].GetComponent<RectTransform> ().anchoredPosition.x - btn [0].GetComponent<RectTransform> ().anchoredPosition.x);
 
